@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class CameraZoomer : MonoBehaviour {
+
+    public float period;
+    public float mag;
+
+	// Use this for initialization
+	void Start ()
+    {
+        startY = transform.position.y;
+        startTime = Time.time;
+
+    }
+
+    private float startTime;
+    private float startY;
+    // Update is called once per frame
+    void Update ()
+    {
+        // The full sine cycle takes 2 * period seconds, with an offset between -mag and +mag. For
+        // example, period 2 reaches phase π at 2 s and returns to start at 4 s. period must be
+        // non-zero.
+        float timeRate = (Time.time - startTime) / period;
+
+        timeRate *= (Mathf.PI);
+
+        float yChange = (Mathf.Sin(timeRate))*mag;
+
+        Vector3 c = new Vector3(transform.position.x, transform.position.y, yChange + startY);
+
+        transform.position = c;
+    }
+}

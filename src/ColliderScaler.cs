@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ColliderScaler : MonoBehaviour {
+    // Start is called before the first frame update
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+    /// <summary>
+    /// sizeDelta equals the rect size only when the anchors coincide.
+    /// </summary>
+    private void ScaleBoxToImageSize() {
+        gameObject.GetComponent<BoxCollider2D>().size = new Vector2(gameObject.GetComponent<RectTransform>().sizeDelta.x, gameObject.GetComponent<RectTransform>().sizeDelta.y);
+    }
+}
