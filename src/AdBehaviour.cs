@@ -18,6 +18,6 @@ public class AdBehaviour : StateMachineBehaviour {
     {
         // Counts one scene transition each time this state is left. It uses the controller found
         // on enter.
-        controller.GetComponent<GameState>().IncreaseSceneTranstions();
+        controller.GetComponent<BotherPlayer>().IncreaseSceneTransitions(controller.GetComponent<AdManager>()._isGameLevel);
     }
 }

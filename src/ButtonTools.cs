@@ -72,6 +72,6 @@ public class ButtonTools : MonoBehaviour {
     }
 
     public void DesactivateObj() {
-
+        gameObject.SetActive(false);
     }
 }

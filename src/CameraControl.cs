@@ -24,13 +24,13 @@ public class CameraControl : MonoBehaviour {
     private bool _turboZoom;
 
     void Start() {
-
+        _mainCam = Camera.main;
         _cameraInitialPos = _mainCam.transform.position;
 
     }
 
     /// <summary>
-    /// Fetches the main camera here, so this must run before any other zoom call.
+    /// Fetches the main camera again and starts the zoom cycle.
     /// </summary>
     public void StartZoomEffect() {
         _mainCam = Camera.main;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ColliderScaler : MonoBehaviour {
     // Start is called before the first frame update
     void Start() {
-
+        ScaleBoxToImageSize();
     }
 
     // Update is called once per frame
