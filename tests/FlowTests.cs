@@ -11,6 +11,7 @@ public class FlowTests : GameTest {
         SceneManager.LoadScene("Splash");
         Run(2.5f);
         Assert.Equal("Splash", Engine.sceneName);
+        Assert.Equal("Loading.", Text("Loading"));
         Assert.True(Get<Fade>().isLoadingALevel);
         Assert.NotNull(Object.FindObjectOfType<Animator>().GetComponentInParent<Canvas>());
 
