@@ -94,6 +94,7 @@ public static class Scenes {
             GameObject slot = Make("Answer" + i, group.transform);
             slot.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, i * 360f / aSides));
             Enemy enemy = slot.AddComponent<Enemy>();
+            slot.AddComponent<Image>();
             Set(enemy, "_fadeSpeed", 2f);
 
             Make("Text", slot.transform, 0, AnswerDistance).AddComponent<Text>().gameObject.AddComponent<MantainRotatePosition>();

@@ -21,6 +21,7 @@ public abstract class GameTest {
     protected void Run(float aSeconds) {
         Program.Run(aSeconds);
         Lines.AddRange(Engine.TakeReport());
+        Assert.DoesNotContain(Lines, l => l.StartsWith("exception"));
     }
 
     protected void Do(string aCommand, float aSeconds = 1) {

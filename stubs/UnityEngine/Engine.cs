@@ -88,9 +88,7 @@ namespace UnityEngine
                 else if (co.Ready) co.Step();
             }
             foreach (Animator a in Objects<Animator>().ToList()) if (a.isActiveAndEnabled) a.Tick();
-            GUI._labels.Clear();
             foreach (MonoBehaviour b in Behaviours().Where(b => b._started && b.isActiveAndEnabled)) Send(b, "OnGUI");
-            GUI._click = null;
             foreach (Object o in _toDestroy.ToList())
             {
                 _toDestroy.Remove(o);
@@ -289,16 +287,11 @@ namespace UnityEngine
 
     public static class GUI
     {
-        internal static readonly List<string> _labels = new List<string>();
-        internal static string _click;
-        /// <summary>The labels of the buttons drawn in the last frame.</summary>
-        public static IReadOnlyList<string> labels => _labels;
-        /// <summary>The stand-in's own: clicks the button with this label in the next frame.</summary>
-        public static void Click(string label) => _click = label;
+        /// <summary>Draws nothing; the label is reported, and no one clicks it here.</summary>
         public static bool Button(Rect position, string text)
         {
-            _labels.Add(text);
-            return text == _click;
+            Engine.Report("button: " + text);
+            return false;
         }
     }
 }
