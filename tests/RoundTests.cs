@@ -93,6 +93,8 @@ public class RoundTests : GameTest {
         Assert.Equal(220, Get<PlayerMoviment>().turnSpeed);
         Assert.Equal(40, Get<PlayerMoviment>().rotateGameObj.GetComponent<Rotate>().turnSpeed);
         Assert.Equal(1.25f, Camera.main.GetComponent<AudioSource>().pitch);
+        // The ultra colours, magenta to cyan, all with full blue, reach the camera.
+        Assert.Equal(1, Camera.main.backgroundColor.b, 3);
         Assert.Equal(StageController._currentStage._ultraMode.colorsArr, Object.FindObjectOfType<MenuFront>()._backgroundColorChanger.GetComponent<ColorSetter>()._colorsArr);
         Assert.Equal(0.36f, Get<EnemyControl>()._maxResizeSpeed, 4);
     }
