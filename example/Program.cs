@@ -56,23 +56,23 @@ public static class Program {
             case "right": HoldKey(KeyCode.RightArrow, aSeconds); return true;
             case "pad-left": HoldPad("PadLeft", aSeconds); return true;
             case "pad-right": HoldPad("PadRight", aSeconds); return true;
-            case "next": Press(stages, () => stages.SetStageSelection(true)); return true;
-            case "previous": Press(stages, () => stages.SetStageSelection(false)); return true;
-            case "play": Press(stages, () => stages.PlayLevel()); return true;
-            case "mute": Press(UnityEngine.Object.FindObjectOfType<SoundTools>(), () => UnityEngine.Object.FindObjectOfType<SoundTools>().Mute()); return true;
-            case "close": Press(GameObject.FindGameObjectWithTag("Tutorial"), () => GameObject.FindGameObjectWithTag("Tutorial").GetComponent<ButtonTools>().DesactivateObj()); return true;
-            case "quit": Press(GameObject.FindGameObjectWithTag("GameController"), () => GameObject.FindGameObjectWithTag("GameController").GetComponent<ButtonTools>().ExitApplication()); return true;
+            case "next": Press(stages, a => a.SetStageSelection(true)); return true;
+            case "previous": Press(stages, a => a.SetStageSelection(false)); return true;
+            case "play": Press(stages, a => a.PlayLevel()); return true;
+            case "mute": Press(UnityEngine.Object.FindObjectOfType<SoundTools>(), a => a.Mute()); return true;
+            case "close": Press(GameObject.FindGameObjectWithTag("Tutorial"), a => a.GetComponent<ButtonTools>().DesactivateObj()); return true;
+            case "quit": Press(GameObject.FindGameObjectWithTag("GameController"), a => a.GetComponent<ButtonTools>().ExitApplication()); return true;
         }
         return false;
     }
 
     /// <summary>A button's click: its handler, then one frame.</summary>
-    static void Press(UnityEngine.Object aButtonOwner, Action aClick) {
+    static void Press<T>(T aButtonOwner, Action<T> aClick) where T : UnityEngine.Object {
         if (!aButtonOwner) {
             Console.WriteLine("(that button is not on the screen)");
             return;
         }
-        aClick();
+        aClick(aButtonOwner);
         Run(FrameTime);
     }
 

@@ -269,10 +269,9 @@ namespace UnityEngine
         internal int _frame;
         internal double _until;
         internal object _waitOn;
-        internal bool _done;
 
         internal bool Ready => _frame < Engine._frame && Engine._time + 1e-6 >= _until
-            && !(_waitOn is AsyncOperation op && !op.isDone) && !(_waitOn is Coroutine co && !co._done);
+            && !(_waitOn is AsyncOperation op && !op.isDone);
 
         internal void Step()
         {
@@ -288,7 +287,6 @@ namespace UnityEngine
                 _waitOn = current;
                 return;
             }
-            _done = true;
             Engine._coroutines.Remove(this);
         }
     }

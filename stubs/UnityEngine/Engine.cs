@@ -182,7 +182,7 @@ namespace UnityEngine
             }
             var parts = go.Tree(false).SelectMany(g => g._components).ToList();
             _coroutines.RemoveAll(co => parts.Contains(co._owner));
-            foreach (Animator a in parts.OfType<Animator>()) a._state = null;
+            foreach (Animator a in parts.OfType<Animator>()) a.Rewind();
         }
 
         /// <summary>Calls the named message of each script on the object.</summary>
@@ -206,9 +206,9 @@ namespace UnityEngine
         }
 
         /// <summary>Runs script code; an exception is reported as a line and the frame goes on, as in the engine.</summary>
-        internal static bool Call(Object owner, Func<object> code)
+        internal static bool Call(Object owner, Func<bool> code)
         {
-            try { return code() is bool result && result; }
+            try { return code(); }
             catch (Exception e)
             {
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
@@ -216,7 +216,7 @@ namespace UnityEngine
                 return false;
             }
         }
-        internal static bool Call(Object owner, Func<bool> code) => Call(owner, () => (object)code());
+        internal static void Call(Object owner, Action code) => Call(owner, () => { code(); return false; });
     }
 
     public static class Time

@@ -27,7 +27,8 @@ namespace UnityEngine
 
         public AnimatorCullingMode cullingMode;
         [NonSerialized] List<State> _states = new List<State>();
-        [NonSerialized] internal object _state;
+        [NonSerialized] State _state;
+        [NonSerialized] bool _entered;
         [NonSerialized] float _stateTime;
 
         /// <summary>The stand-in's own: adds a state; the first added is entered first.</summary>
@@ -35,12 +36,19 @@ namespace UnityEngine
             _states.Add(new State { name = name, length = length, next = next, behaviours = behaviours.ToList() });
 
         /// <summary>The current state's name, or null.</summary>
-        public string stateName => (_state as State)?.name;
+        public string stateName => _state?.name;
 
         public void Play(string stateName)
         {
-            if (_state is State current) Exit(current);
+            if (_state != null) Exit(_state);
             Enter(_states.First(s => s.name == stateName));
+        }
+
+        /// <summary>Back to the start: the first state is entered again once the animator is active.</summary>
+        internal void Rewind()
+        {
+            _state = null;
+            _entered = false;
         }
 
         internal override void CopyFrom(Component source) =>
@@ -49,25 +57,27 @@ namespace UnityEngine
         void Enter(State s)
         {
             _state = s;
+            _entered = true;
             _stateTime = 0;
-            foreach (var b in s.behaviours) Engine.Call(this, () => { b.OnStateEnter(this, default, 0); return null; });
+            foreach (var b in s.behaviours) Engine.Call(this, () => b.OnStateEnter(this, default, 0));
         }
 
         void Exit(State s)
         {
-            _state = "ended";
-            foreach (var b in s.behaviours) Engine.Call(this, () => { b.OnStateExit(this, default, 0); return null; });
+            _state = null;
+            foreach (var b in s.behaviours) Engine.Call(this, () => b.OnStateExit(this, default, 0));
         }
 
         internal void Tick()
         {
-            if (_state == null && _states.Count > 0) { Enter(_states[0]); return; }
-            if (!(_state is State s)) return;
+            if (!_entered && _states.Count > 0) { Enter(_states[0]); return; }
+            State s = _state;
+            if (s == null) return;
             _stateTime += Time.deltaTime;
-            foreach (var b in s.behaviours) Engine.Call(this, () => { b.OnStateUpdate(this, default, 0); return null; });
+            foreach (var b in s.behaviours) Engine.Call(this, () => b.OnStateUpdate(this, default, 0));
             if (_state != s || _stateTime < s.length) return;
             Exit(s);
-            if (s.next != null && _state is string && gameObject.activeInHierarchy) Enter(_states.First(x => x.name == s.next));
+            if (s.next != null && _state == null && gameObject.activeInHierarchy) Enter(_states.First(x => x.name == s.next));
         }
     }
 
