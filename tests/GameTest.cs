@@ -57,11 +57,15 @@ public abstract class GameTest {
         Enemy target = Answers().First(e => e.isRightAnswer() == aRight);
         float turn = (Angle(target.GetComponentInChildren<Collider2D>()) - Angle(Object.FindObjectOfType<Player>()) + 540) % 360 - 180;
         Do(turn > 0 ? "left" : "right", System.Math.Abs(turn) / Get<PlayerMoviment>().turnSpeed);
-        EnemyParent group = target.GetComponentInParent<EnemyParent>();
-        for (int i = 0; i < 400 && !group._fadeCalled; i++) {
+        return WaitUntilGone(target.GetComponentInParent<EnemyParent>());
+    }
+
+    /// <summary>Runs frames until the group fades, met or passed.</summary>
+    protected EnemyParent WaitUntilGone(EnemyParent aGroup) {
+        for (int i = 0; i < 400 && !aGroup._fadeCalled; i++) {
             Run(Program.FrameTime);
         }
-        Assert.True(group._fadeCalled);
-        return group;
+        Assert.True(aGroup._fadeCalled);
+        return aGroup;
     }
 }

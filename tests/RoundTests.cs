@@ -45,11 +45,7 @@ public class RoundTests : GameTest {
     public void AGroupNobodyMeetsIsJumpedAndTheNextComesFaster() {
         StartRound();
         float speed = Get<EnemyControl>()._enemyResizeSpeed;
-        EnemyParent group = Answers()[0].GetComponentInParent<EnemyParent>();
-
-        for (int i = 0; i < 400 && !group._fadeCalled; i++) {
-            Run(Program.FrameTime);
-        }
+        WaitUntilGone(Answers()[0].GetComponentInParent<EnemyParent>());
 
         Assert.Contains("sound: jump", Lines);
         Assert.Equal("Score: 0", Text("Score"));
