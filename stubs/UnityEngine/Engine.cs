@@ -39,6 +39,7 @@ namespace UnityEngine
             Time.timeScale = 1; Time.deltaTime = 0;
             PlayerPrefs._values.Clear();
             Input._held.Clear();
+            GUI._clicks.Clear();
             AudioListener.volume = 1;
             Application.quitRequested = false;
             Advertisements.Advertisement.Reset();
@@ -287,11 +288,16 @@ namespace UnityEngine
 
     public static class GUI
     {
-        /// <summary>Draws nothing; the label is reported, and no one clicks it here.</summary>
+        internal static readonly List<string> _clicks = new List<string>();
+
+        /// <summary>The stand-in's own: the next button drawn with this label is clicked, once.</summary>
+        public static void Click(string text) => _clicks.Add(text);
+
+        /// <summary>Draws nothing; the label is reported, and true comes once after a click on it.</summary>
         public static bool Button(Rect position, string text)
         {
             Engine.Report("button: " + text);
-            return false;
+            return _clicks.Remove(text);
         }
     }
 }
