@@ -31,6 +31,7 @@ public class PartsTests : GameTest {
         new GameObject("AdButton").AddComponent<UnityAdsButton>();
         Run(0.1f);
         Assert.Contains("button: Waiting...", Lines);
+        Assert.DoesNotContain("button: Show Ad", Lines);
 
         Advertisement.Initialize("test", true);
         Run(0.1f);
