@@ -20,6 +20,9 @@ public class PartsTests : GameTest {
         Assert.Equal(aExpected.b, aActual.b, 3);
     }
 
+    /// <summary>The local turn about z, from -180 to 180 degrees.</summary>
+    static float SignedZ(Transform aTransform) => (aTransform.localRotation.eulerAngles.z + 180) % 360 - 180;
+
     void Hold(KeyCode aKey, float aSeconds) {
         Input.SetKey(aKey, true);
         Run(aSeconds);
@@ -117,16 +120,14 @@ public class PartsTests : GameTest {
         randomRotate.Initialize();
         inner.RotateRight(true);
 
-        float[] worldAngles = new float[3], ringAngles = new float[3];
-        for (int i = 0; i < 3; i++) {
-            Run(1);
-            worldAngles[i] = (world.transform.localRotation.eulerAngles.z + 180) % 360 - 180;
-            ringAngles[i] = (ring.transform.localRotation.eulerAngles.z + 180) % 360 - 180;
-        }
         // Left for a second, right for the next, left again; the ring turns right at 20 + 5, or 20 - 5
         // while the world turns right.
-        Assert.Equal(new[] { 20f, 0f, 20f }, worldAngles.Select(a => (float)System.Math.Round(a, 2)));
-        Assert.Equal(new[] { -25f, -40f, -65f }, ringAngles.Select(a => (float)System.Math.Round(a, 2)));
+        float[] worldAngles = { 20, 0, 20 }, ringAngles = { -25, -40, -65 };
+        for (int i = 0; i < 3; i++) {
+            Run(1);
+            Assert.Equal(worldAngles[i], SignedZ(world.transform), 2);
+            Assert.Equal(ringAngles[i], SignedZ(ring.transform), 2);
+        }
     }
 
     [Fact]
