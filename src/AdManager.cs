@@ -49,7 +49,7 @@ public class AdManager : MonoBehaviour {
                 // An empty zone becomes null, so the default placement is used.
                 zone = null;
             }
-            StartCoroutine(WaitToShowAd());
+            StartCoroutine(WaitToShowAd(zone));
         }
     }
 
@@ -68,6 +68,7 @@ public class AdManager : MonoBehaviour {
 
         if (Advertisement.IsReady(zone))
         {
+            _playingAd = true;
             Advertisement.Show(zone, options);
         }
     }
@@ -84,27 +85,30 @@ public class AdManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Polls every frame until an ad is ready. It stops waiting early if Fade starts loading a
-    /// level.
+    /// Polls every frame until an ad is ready. It stops waiting early, and shows none, if Fade
+    /// starts loading a level.
     /// </summary>
-    private IEnumerator WaitToShowAd()
+    private IEnumerator WaitToShowAd(string zone)
     {
         // Stays true for the whole wait, which blocks ShowAd.
         _isLoadingAd = true;
-        while (!Advertisement.IsReady())
+        while (!Advertisement.IsReady(zone))
         {
             if (!_gameController.GetComponent<Fade>().isLoadingALevel)
             {
                 yield return null;
             }
             else
-                break;
+            {
+                _isLoadingAd = false;
+                yield break;
+            }
         }
         _isLoadingAd = false;
         ShowOptions options = new ShowOptions();
         options.resultCallback = AdCallbackhandler;
         _playingAd = true;
-        Advertisement.Show(options);
+        Advertisement.Show(zone, options);
     }
 
     private IEnumerator CheckIfAdHasInitialized()

@@ -36,7 +36,6 @@ public class BotherPlayer : MonoBehaviour {
     /// </summary>
     private void Start() {
         IncreaseTimesPlayed();
-        StopBothering();
         _scenesTransitions = 0;
     }
 

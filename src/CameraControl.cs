@@ -70,7 +70,7 @@ public class CameraControl : MonoBehaviour {
             yield return null;
         }
 
-        while (_mainCam.transform.position != _cameraInitialPos && !_turboZoom) {
+        while (_mainCam.transform.position != _cameraInitialPos) {
             _mainCam.transform.position = Vector3.MoveTowards(_mainCam.transform.position, _cameraInitialPos, _zoomInTurboSpeed * Time.deltaTime);
             yield return null;
         }

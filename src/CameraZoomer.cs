@@ -8,13 +8,13 @@ public class CameraZoomer : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        startY = transform.position.y;
+        startZ = transform.position.z;
         startTime = Time.time;
 
     }
 
     private float startTime;
-    private float startY;
+    private float startZ;
     // Update is called once per frame
     void Update ()
     {
@@ -27,7 +27,7 @@ public class CameraZoomer : MonoBehaviour {
 
         float yChange = (Mathf.Sin(timeRate))*mag;
 
-        Vector3 c = new Vector3(transform.position.x, transform.position.y, yChange + startY);
+        Vector3 c = new Vector3(transform.position.x, transform.position.y, yChange + startZ);
 
         transform.position = c;
     }

@@ -36,8 +36,8 @@ public class ColorChangerCopy : MonoBehaviour {
     }
 
     /// <summary>
-    /// Freezes the last copied colour. Enemy removes this component instead, so its green or red is
-    /// not overwritten.
+    /// Freezes the last copied colour. Enemy calls this before removing the component, so its green
+    /// or red is not overwritten.
     /// </summary>
     public void StopCopy() {
         _canCopy = false;

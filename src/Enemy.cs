@@ -41,8 +41,8 @@ public class Enemy : MonoBehaviour {
                 foreach (Image imgTarget in _imgTargets) {
                     imgTarget.color = new Color(imgTarget.color.r, imgTarget.color.g, imgTarget.color.b, i);
                     _txtTarget.color = new Color(1, 1, 1, i);
-                    yield return null;
                 }
+                yield return null;
             }
         } else {
             for (float i = 0; i <= 1; i += Time.deltaTime * _fadeSpeed) {
@@ -50,8 +50,8 @@ public class Enemy : MonoBehaviour {
                 foreach (Image imgTarget in _imgTargets) {
                     imgTarget.color = new Color(imgTarget.color.r, imgTarget.color.g, imgTarget.color.b, i);
                     _txtTarget.color = new Color(1, 1, 1, i);
-                    yield return null;
                 }
+                yield return null;
             }
         }
 
@@ -59,7 +59,9 @@ public class Enemy : MonoBehaviour {
     }
 
     public void HitRightAnswer() {
-        // Removing the copier stops it from overwriting the green on the next frame.
+        // Removal waits for the frame's end, so the copier is stopped first; else its Update this
+        // frame overwrites the green.
+        GetComponentInChildren<ColorChangerCopy>().StopCopy();
         Destroy(GetComponentInChildren<ColorChangerCopy>());
         foreach (Image img in _imgTargets) {
             img.color = Color.green;
@@ -68,6 +70,7 @@ public class Enemy : MonoBehaviour {
     }
 
     public void HitWrongAnswer() {
+        GetComponentInChildren<ColorChangerCopy>().StopCopy();
         Destroy(GetComponentInChildren<ColorChangerCopy>());
         foreach (Image img in _imgTargets) {
             img.color = Color.red;

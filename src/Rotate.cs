@@ -39,8 +39,8 @@ public class Rotate : MonoBehaviour
     {
 		boostOn =false;
 		
-		// This runs before turnSpeed is set from the stage, so any turnSpeed read here is the
-		// pre-stage value. rot is left as the last Rotate in the array that is not on this object.
+		// This runs before this object's turnSpeed is set from the stage. rot and offsetValue come from
+		// the last Rotate in the array that is not on this object, with the turnSpeed it has now.
 		if(_hasSpeedOffset)
 		{
 			Rotate[] rr = GetComponentsInParent<Rotate>();
@@ -48,7 +48,7 @@ public class Rotate : MonoBehaviour
 			{
 				if (r.gameObject!=gameObject)
 				{
-					offsetValue = this.GetComponentInParent<Rotate>().turnSpeed;
+					offsetValue = r.turnSpeed;
 					rot  = r;	
 					Debug.Log(rot.gameObject);
 				}			

@@ -47,7 +47,12 @@ public class FlowTests : GameTest {
 
     [Fact]
     public void TheSceneTransitionCountShowsAnAdAfterAFewPlays() {
-        StartRound();
+        LoadMenu();
+        Get<BotherPlayer>()._callBotherPanel = true;
+        Get<BotherPlayer>()._botherPopUpPrefab = new GameObject("BotherPopUp");
+        Do("play");
+        Run(1.1f);
+        Assert.Contains(Engine.Objects<Transform>(), t => t.gameObject.name == "BotherPopUp" && t.parent == Object.FindObjectOfType<Canvas>().transform);
         Assert.DoesNotContain(Lines, l => l.StartsWith("ad:"));
 
         LoadMenu();

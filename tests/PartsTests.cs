@@ -120,9 +120,9 @@ public class PartsTests : GameTest {
         randomRotate.Initialize();
         inner.RotateRight(true);
 
-        // Left for a second, right for the next, left again; the ring turns right at 20 + 5, or 20 - 5
-        // while the world turns right.
-        float[] worldAngles = { 20, 0, 20 }, ringAngles = { -25, -40, -65 };
+        // Left for a second, right for the next, left again; the ring turns right at 20 + 20, or 20 - 20
+        // while the world turns right, so it keeps turning right at 20 in the world.
+        float[] worldAngles = { 20, 0, 20 }, ringAngles = { -40, -40, -80 };
         for (int i = 0; i < 3; i++) {
             Run(1);
             Assert.Equal(worldAngles[i], SignedZ(world.transform), 2);
@@ -178,12 +178,13 @@ public class PartsTests : GameTest {
         CameraZoomer zoomer = new GameObject("Zoomer").AddComponent<CameraZoomer>();
         zoomer.period = 2;
         zoomer.mag = 1.5f;
+        zoomer.transform.position = new Vector3(0, 2, -10);
         Run(0.05f);
 
         Run(1);
-        Assert.Equal(1.5f, zoomer.transform.position.z, 3);
+        Assert.Equal(new Vector3(0, 2, -8.5f), zoomer.transform.position);
         Run(2);
-        Assert.Equal(-1.5f, zoomer.transform.position.z, 3);
+        Assert.Equal(new Vector3(0, 2, -11.5f), zoomer.transform.position);
     }
 
     [Fact]

@@ -30,9 +30,11 @@ public class RoundTests : GameTest {
         StartRound();
         string first = Text("Expression");
         EnemyParent firstGroup = Answers()[0].GetComponentInParent<EnemyParent>();
+        Enemy met = Answers().First(e => e.isRightAnswer());
 
         Meet(true);
 
+        Assert.All(met.GetComponentsInChildren<UnityEngine.UI.Image>(), i => Assert.Equal(new Color(0, 1, 0, i.color.a), i.color));
         Assert.Equal("Score: 1", Text("Score"));
         Assert.Contains("sound: right", Lines);
         Assert.NotSame(firstGroup, Answers()[0].GetComponentInParent<EnemyParent>());
@@ -57,8 +59,10 @@ public class RoundTests : GameTest {
     public void AWrongAnswerEndsTheRoundKeepsTheBestAndFadesBackToTheMenu() {
         StartRound();
         Meet(true);
+        Enemy met = Answers().First(e => !e.isRightAnswer());
         EnemyParent group = Meet(false);
 
+        Assert.All(met.GetComponentsInChildren<UnityEngine.UI.Image>(), i => Assert.Equal(new Color(1, 0, 0, i.color.a), i.color));
         Assert.Contains("sound: wrong", Lines);
         Assert.True(Get<GameDinamic>()._gameOverPanel.activeSelf);
         Assert.Equal("1", Text("GameOverScore"));
