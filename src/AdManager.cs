@@ -99,12 +99,12 @@ public class AdManager : MonoBehaviour {
                 yield return null;
             }
             else
-            {
-                _isLoadingAd = false;
-                yield break;
-            }
+                break;
         }
         _isLoadingAd = false;
+        // Not ready here means the wait ended for a level load.
+        if (!Advertisement.IsReady(zone))
+            yield break;
         ShowOptions options = new ShowOptions();
         options.resultCallback = AdCallbackhandler;
         _playingAd = true;
