@@ -15,15 +15,15 @@ public class CameraZoom2 : MonoBehaviour {
     // Start is called before the first frame update
     void Start() {
         _cameraInitialPos = _cameraTransform.position;
-        _initialRefSize = _scaleReference.transform.localScale.x;
+        _initialRefSize = _scaleReference.localScale.x;
     }
 
     // Update is called once per frame
     void Update() {
-        float newSize = _initialRefSize - _scaleReference.localScale.x;
+        float sizeDecrease = _initialRefSize - _scaleReference.localScale.x;
 
         // x and y are pinned to 0, and only the reference's x scale is read.
-        Vector3 newPosition = new Vector3(0, 0, _cameraInitialPos.z - (newSize * _rate));
+        Vector3 newPosition = new Vector3(0, 0, _cameraInitialPos.z - (sizeDecrease * _rate));
 
         _cameraTransform.position = newPosition;
     }

@@ -23,12 +23,10 @@ public class CameraZoomer : MonoBehaviour {
         // non-zero.
         float timeRate = (Time.time - startTime) / period;
 
-        timeRate *= (Mathf.PI);
+        timeRate *= Mathf.PI;
 
-        float yChange = (Mathf.Sin(timeRate))*mag;
+        float zChange = Mathf.Sin(timeRate) * mag;
 
-        Vector3 c = new Vector3(transform.position.x, transform.position.y, yChange + startZ);
-
-        transform.position = c;
+        transform.position = new Vector3(transform.position.x, transform.position.y, zChange + startZ);
     }
 }
