@@ -15,6 +15,6 @@ public class ColliderScaler : MonoBehaviour {
     /// sizeDelta equals the rect size only when the anchors coincide.
     /// </summary>
     private void ScaleBoxToImageSize() {
-        gameObject.GetComponent<BoxCollider2D>().size = new Vector2(gameObject.GetComponent<RectTransform>().sizeDelta.x, gameObject.GetComponent<RectTransform>().sizeDelta.y);
+        gameObject.GetComponent<BoxCollider2D>().size = gameObject.GetComponent<RectTransform>().sizeDelta;
     }
 }

@@ -88,7 +88,6 @@ public class EnemyControl : MonoBehaviour {
         int currentFormID = _gameDin.GetCurrentForm();
         int numberOfEnemies = _gameDin.GetNumberOfEnemies();
         string rightAnswer = _textControl.GetRightAnswer();
-        ColorChanger enemyColor = _enemy1_ColorChanger;
 
         // The form ID indexes the prefab array, so the prefabs must be ordered by number of sides
         // as the tooltip states.

@@ -135,7 +135,7 @@ public class StageController : MonoBehaviour
                     yield return null;
                 }
 
-                toRotNL = new Vector3(0, 0, 0);
+                toRotNL = Vector3.zero;
                 while (_playLevelButton.transform.eulerAngles != toRotNL)
                 {
                     float step = _rotationSpeed * Time.deltaTime;
@@ -216,7 +216,7 @@ public class StageController : MonoBehaviour
         if(_currentStage._isLockedStage)
         {
             // A locked stage shows its unlock goal in place of its name.
-            _stageNameTxt.text = "do <color=#67FF5AFF>" + _currentStage._pointsToUnlock.ToString() + "</color> at <i>" + _currentStage._stagesThatUnlocks.ToString() + "</i> to unlock.";
+            _stageNameTxt.text = "do <color=#67FF5AFF>" + _currentStage._pointsToUnlock.ToString() + "</color> at <i>" + _currentStage._stagesThatUnlocks + "</i> to unlock.";
             _playLevelText.text = "locked";
 
         }

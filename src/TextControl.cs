@@ -83,8 +83,7 @@ public class TextControl : MonoBehaviour {
 
     public string GetRandomExpression()
     {
-        string expression = _math.GetRandomExpression(_numberOfTerms, _minValue, _maxValue);
-        return expression;
+        return _math.GetRandomExpression(_numberOfTerms, _minValue, _maxValue);
     }
 
     //Puts our random expression in the UI
@@ -114,12 +113,11 @@ public class TextControl : MonoBehaviour {
 
     #region Convert Functions
 
-    public string ConvertIntToString(double aNumToConvert)
+    public string ConvertNumberToString(double aNumToConvert)
     {
         // double.ToString uses the current culture, so the decimal separator follows the device
         // locale.
-        string convertedNum = System.Convert.ToString(aNumToConvert.ToString());
-        return convertedNum;
+        return aNumToConvert.ToString();
     }
 
     #endregion
