@@ -28,8 +28,8 @@ public class PlayerMoviment : MonoBehaviour
 	public void ResetEvents()
 	{
 		foreach (var obj in eventObjs) {
-			PointerEventData executor = new PointerEventData(EventSystem.current);
-			ExecuteEvents.Execute(obj, executor, ExecuteEvents.pointerUpHandler);
+			PointerEventData eventData = new PointerEventData(EventSystem.current);
+			ExecuteEvents.Execute(obj, eventData, ExecuteEvents.pointerUpHandler);
 		}
 	}
 

@@ -43,8 +43,8 @@ public class Rotate : MonoBehaviour
 		// the last Rotate in the array that is not on this object, with the turnSpeed it has now.
 		if(_hasSpeedOffset)
 		{
-			Rotate[] rr = GetComponentsInParent<Rotate>();
-			foreach (var r in rr)
+			Rotate[] parentRotates = GetComponentsInParent<Rotate>();
+			foreach (var r in parentRotates)
 			{
 				if (r.gameObject!=gameObject)
 				{

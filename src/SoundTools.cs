@@ -53,14 +53,14 @@ public class SoundTools : MonoBehaviour
 		_soundsList.Remove(_soundsToSwap[lastSongIndex]);
 		
 		int i = UnityEngine.Random.Range(0, _soundsList.Count);
-		AudioClip a = _soundsList[ i ];	
+		AudioClip song = _soundsList[ i ];	
 
-		PlaySoundAtCamera (a);
+		PlaySoundAtCamera (song);
 
 		for (int j = 0; j < _soundsToSwap.Length; j++) 
 		{
 			// The index is recovered by clip name; with duplicate names the last match wins.
-			if(_soundsToSwap[j].name == a.name){lastSongIndex=j;}
+			if(_soundsToSwap[j].name == song.name){lastSongIndex=j;}
 		}
 		PlayerPrefs.SetInt("LastSongIndex", lastSongIndex);
 	}
