@@ -16,7 +16,7 @@ public class GameSetter : MonoBehaviour {
         GetComponent<PlayerMoviment>().turnSpeed = stage._playerTurnSpeed;
         GetComponent<PlayerMoviment>().StartGameRotate();
 
-        GetComponent<StageController>()._menuFront.SetCameraColor(stage._colorsArr);
+        GetComponent<StageController>().SetCameraColor();
         Camera.main.GetComponent<AudioSource>().pitch = stage._levelSoundPitch;
         GetComponent<SoundTools>().PlaySoundAtCamera(stage._stageMusic);
         GetComponent<CameraControl>().StartZoomEffect();
@@ -35,7 +35,7 @@ public class GameSetter : MonoBehaviour {
         GetComponent<PlayerMoviment>().turnSpeed = stage._playerTurnSpeed;
         GetComponent<PlayerMoviment>().SetNewRotationSpeed();
         Camera.main.GetComponent<AudioSource>().pitch = stage._levelSoundPitch;
-        GetComponent<StageController>()._menuFront.SetCameraColor(stage._colorsArr);
+        GetComponent<StageController>().SetCameraColor();
         GetComponent<CameraControl>().ForceZoomOutEffect();
     }
 }
